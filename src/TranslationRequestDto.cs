@@ -1,0 +1,8 @@
+using Volo.Abp.Localization;
+
+namespace Melteria.NameTranslator;
+
+/// <summary>
+/// Positional record compares by Name and prints it via ToString.
+/// </summary>
+public record TranslationRequestDto(string Name);
