@@ -1,4 +1,5 @@
 using Melteria.NameTranslator.Permissions;
+using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp.Application;
 using Volo.Abp.Authorization;
 using Volo.Abp.Modularity;
@@ -16,4 +17,9 @@ namespace Melteria.NameTranslator;
 )]
 public class NameTranslatorApplicationContractsModule : AbpModule
 {
+    public override void ConfigureServices(ServiceConfigurationContext context)
+    {
+        // The assistant's settings come from the application's "TranslationApi" section.
+        Configure<TranslationApiOptions>(context.Services.GetConfiguration().GetSection("TranslationApi"));
+    }
 }
