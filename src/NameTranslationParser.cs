@@ -20,7 +20,8 @@ public class NameTranslationParser
         json = json.Replace("```", string.Empty);
 
         // Throws if the cleaned text is not valid JSON or a required property is missing.
-        var root = JsonDocument.Parse(json).RootElement;
+        using var document = JsonDocument.Parse(json);
+        var root = document.RootElement;
         var partsSource = root.GetProperty("s").GetProperty("p");
         // Set before the parts are built, because each part's type label depends on the count.
         // With 3 parts, index 1 is First, 3 is Last and 2 is Middle.
@@ -37,19 +38,21 @@ public class NameTranslationParser
                     Text = p.GetProperty("t").GetString(),
                     Type = (i + 1).ToString()
                 }).ToList()
-            },
-            Target = new NameInfo()
-            {
-                FullName = root.GetProperty("t").GetProperty("n").GetString(),
-                Parts = root.GetProperty("t").GetProperty("p")
-                .EnumerateArray()
-                .Select((p, i) => new NamePart
-                {
-                    Text = p.GetProperty("t").GetString(),
-                    Type = (i + 1).ToString(),
-                    Alternatives = p.GetProperty("a").EnumerateArray().Select(a => a.GetString()).ToList()
-                }).ToList()
             }
+        };
+        // The target's parts are labelled by their own count.
+        NamePart.PartsCount = root.GetProperty("t").GetProperty("p").GetArrayLength();
+        response.Target = new NameInfo()
+        {
+            FullName = root.GetProperty("t").GetProperty("n").GetString(),
+            Parts = root.GetProperty("t").GetProperty("p")
+            .EnumerateArray()
+            .Select((p, i) => new NamePart
+            {
+                Text = p.GetProperty("t").GetString(),
+                Type = (i + 1).ToString(),
+                Alternatives = p.GetProperty("a").EnumerateArray().Select(a => a.GetString()).ToList()
+            }).ToList()
         };
 
         return response;
@@ -69,6 +72,7 @@ public class NameTranslationParser
             // part, index 1 gives "First name".
             return int.TryParse(index, out var i) ? i == 1 ? "First name" : i == PartsCount ? "Last name" : "Middle name" : index;
         }
+        [field: ThreadStatic]
         public static int PartsCount { get; set; }
         public List<string> Alternatives { get; set; } // List of alternatives, e.g., ["محمد", "محمّد", ...]
         public override string ToString()

@@ -18,7 +18,7 @@ public sealed class NameTranslatorTests : IClassFixture<AssistantServerFixture>,
             options.Configuration.BasePath = AppContext.BaseDirectory);
 
     /// <summary>
-    /// Loads the module as the example does, with its appsettings.json.
+    /// Loads the module as the example does.
     /// </summary>
     public NameTranslatorTests()
     {
@@ -40,10 +40,11 @@ public sealed class NameTranslatorTests : IClassFixture<AssistantServerFixture>,
     public void Parse_reads_a_fenced_reply_with_bare_keys_and_throws_on_one_that_is_not_json()
     {
         var response = NameTranslationParser.Parse("```json\n{s:{n:\"Jo Al Li\",p:[{t:\"Jo\"},{t:\"Al\"},{t:\"Li\"}]}," +
-            "t:{n:\"J A L\",p:[{t:\"J\",a:[\"G\"]},{t:\"A\",a:[]},{t:\"L\",a:[\"R\",\"Y\"]}]}}\n```");
+            "t:{n:\"J L\",p:[{t:\"J\",a:[\"G\"]},{t:\"L\",a:[]}]}}\n```");
 
         Assert.Equal("Original Name: Jo Al Li Parts: First name: Jo, Middle name: Al, Last name: Li" +
-            " Translation: J A L Parts: J (alternatives: G), A, L (alternatives: R, Y)", response.ToFriendlyString());
+            " Translation: J L Parts: J (alternatives: G), L", response.ToFriendlyString());
+        Assert.Equal("Last name", response.Target.Parts[1].Type);
         Assert.ThrowsAny<JsonException>(() => NameTranslationParser.Parse("Sorry, I can't translate that name."));
     }
 
@@ -79,7 +80,7 @@ public sealed class AssistantServerFixture : IDisposable
 
     public AssistantServerFixture()
     {
-        // Until it listens, or ends when another stand-in listens there.
+        // Until it listens or ends.
         while (_server.StandardOutput.ReadLine() is { } line && !line.Contains("Now listening on"))
         {
         }
