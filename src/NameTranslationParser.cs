@@ -40,12 +40,13 @@ public class NameTranslationParser
                 }).ToList()
             }
         };
-        // The target's parts are labelled by their own count.
-        NamePart.PartsCount = root.GetProperty("t").GetProperty("p").GetArrayLength();
+        // Labels the target's parts by their own count.
+        var partsTarget = root.GetProperty("t").GetProperty("p");
+        NamePart.PartsCount = partsTarget.GetArrayLength();
         response.Target = new NameInfo()
         {
             FullName = root.GetProperty("t").GetProperty("n").GetString(),
-            Parts = root.GetProperty("t").GetProperty("p")
+            Parts = partsTarget
             .EnumerateArray()
             .Select((p, i) => new NamePart
             {

@@ -40,10 +40,10 @@ public sealed class NameTranslatorTests : IClassFixture<AssistantServerFixture>,
     public void Parse_reads_a_fenced_reply_with_bare_keys_and_throws_on_one_that_is_not_json()
     {
         var response = NameTranslationParser.Parse("```json\n{s:{n:\"Jo Al Li\",p:[{t:\"Jo\"},{t:\"Al\"},{t:\"Li\"}]}," +
-            "t:{n:\"J L\",p:[{t:\"J\",a:[\"G\"]},{t:\"L\",a:[]}]}}\n```");
+            "t:{n:\"J L\",p:[{t:\"J\",a:[]},{t:\"L\",a:[\"R\",\"Y\"]}]}}\n```");
 
         Assert.Equal("Original Name: Jo Al Li Parts: First name: Jo, Middle name: Al, Last name: Li" +
-            " Translation: J L Parts: J (alternatives: G), L", response.ToFriendlyString());
+            " Translation: J L Parts: J, L (alternatives: R, Y)", response.ToFriendlyString());
         Assert.Equal("Last name", response.Target.Parts[1].Type);
         Assert.ThrowsAny<JsonException>(() => NameTranslationParser.Parse("Sorry, I can't translate that name."));
     }
