@@ -9,7 +9,7 @@ public class NameTranslatorPermissionDefinitionProvider : PermissionDefinitionPr
     public override void Define(IPermissionDefinitionContext context)
     {
         // The group is registered with no individual permissions yet.
-        var myGroup = context.AddGroup(NameTranslatorPermissions.GroupName, L("Permission:NameTranslator"));
+        context.AddGroup(NameTranslatorPermissions.GroupName, L("Permission:NameTranslator"));
 
     }
 
