@@ -1,5 +1,3 @@
-using Volo.Abp.Localization;
-
 namespace Melteria.NameTranslator;
 
 /// <summary>
